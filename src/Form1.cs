@@ -24,6 +24,17 @@ namespace S7Communication
         internal System.Windows.Forms.TextBox txValue;
         internal System.Windows.Forms.Label Label3;
         internal System.Windows.Forms.Button Button2;
+        internal System.Windows.Forms.Timer Timer1;
+        internal System.Windows.Forms.Button Button3;
+        internal System.Windows.Forms.Button Button4;
+        internal System.Windows.Forms.Button Button5;
+        internal System.Windows.Forms.Button Button6;
+        internal System.Windows.Forms.Button Button7;
+        internal System.Windows.Forms.Button Button8;
+        internal System.Windows.Forms.Button Button9;
+        internal System.Windows.Forms.Button Button10;
+        internal System.Windows.Forms.Button Button12;
+        internal System.Windows.Forms.Button Button13;
 
         public Form1()
         {
@@ -101,7 +112,7 @@ namespace S7Communication
         
         private void Form1_Load(object sender, EventArgs e)
         {
-
+            title = this.Text;
         }
 
         private void Button1_Click(object sender, EventArgs e)
@@ -269,6 +280,7 @@ namespace S7Communication
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.Label1 = new System.Windows.Forms.Label();
             this.txIPAddress = new System.Windows.Forms.TextBox();
             this.Button1 = new System.Windows.Forms.Button();
@@ -277,6 +289,17 @@ namespace S7Communication
             this.txValue = new System.Windows.Forms.TextBox();
             this.Label3 = new System.Windows.Forms.Label();
             this.Button2 = new System.Windows.Forms.Button();
+            this.Timer1 = new System.Windows.Forms.Timer(this.components);
+            this.Button3 = new System.Windows.Forms.Button();
+            this.Button4 = new System.Windows.Forms.Button();
+            this.Button5 = new System.Windows.Forms.Button();
+            this.Button6 = new System.Windows.Forms.Button();
+            this.Button7 = new System.Windows.Forms.Button();
+            this.Button8 = new System.Windows.Forms.Button();
+            this.Button9 = new System.Windows.Forms.Button();
+            this.Button10 = new System.Windows.Forms.Button();
+            this.Button12 = new System.Windows.Forms.Button();
+            this.Button13 = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // Label1
@@ -349,11 +372,119 @@ namespace S7Communication
             this.Button2.UseVisualStyleBackColor = true;
             this.Button2.Click += new System.EventHandler(this.Button2_Click_1);
             // 
+            // Timer1
+            // 
+            this.Timer1.Enabled = true;
+            this.Timer1.Interval = 500;
+            this.Timer1.Tick += new System.EventHandler(this.Timer1_Tick);
+            // 
+            // Button3
+            // 
+            this.Button3.Location = new System.Drawing.Point(27, 120);
+            this.Button3.Name = "Button3";
+            this.Button3.Size = new System.Drawing.Size(75, 23);
+            this.Button3.TabIndex = 8;
+            this.Button3.Text = "Input 1";
+            this.Button3.UseVisualStyleBackColor = true;
+            // 
+            // Button4
+            // 
+            this.Button4.Location = new System.Drawing.Point(129, 120);
+            this.Button4.Name = "Button4";
+            this.Button4.Size = new System.Drawing.Size(75, 23);
+            this.Button4.TabIndex = 9;
+            this.Button4.Text = "Input 2";
+            this.Button4.UseVisualStyleBackColor = true;
+            // 
+            // Button5
+            // 
+            this.Button5.Location = new System.Drawing.Point(231, 120);
+            this.Button5.Name = "Button5";
+            this.Button5.Size = new System.Drawing.Size(75, 23);
+            this.Button5.TabIndex = 10;
+            this.Button5.Text = "Input 3";
+            this.Button5.UseVisualStyleBackColor = true;
+            // 
+            // Button6
+            // 
+            this.Button6.Location = new System.Drawing.Point(333, 120);
+            this.Button6.Name = "Button6";
+            this.Button6.Size = new System.Drawing.Size(75, 23);
+            this.Button6.TabIndex = 11;
+            this.Button6.Text = "Input 4";
+            this.Button6.UseVisualStyleBackColor = true;
+            // 
+            // Button7
+            // 
+            this.Button7.Location = new System.Drawing.Point(27, 152);
+            this.Button7.Name = "Button7";
+            this.Button7.Size = new System.Drawing.Size(75, 23);
+            this.Button7.TabIndex = 12;
+            this.Button7.Text = "Input 5";
+            this.Button7.UseVisualStyleBackColor = true;
+            // 
+            // Button8
+            // 
+            this.Button8.Location = new System.Drawing.Point(129, 152);
+            this.Button8.Name = "Button8";
+            this.Button8.Size = new System.Drawing.Size(75, 23);
+            this.Button8.TabIndex = 13;
+            this.Button8.Text = "Input 6";
+            this.Button8.UseVisualStyleBackColor = true;
+            // 
+            // Button9
+            // 
+            this.Button9.Location = new System.Drawing.Point(231, 152);
+            this.Button9.Name = "Button9";
+            this.Button9.Size = new System.Drawing.Size(75, 23);
+            this.Button9.TabIndex = 14;
+            this.Button9.Text = "Input 7";
+            this.Button9.UseVisualStyleBackColor = true;
+            // 
+            // Button10
+            // 
+            this.Button10.Location = new System.Drawing.Point(333, 152);
+            this.Button10.Name = "Button10";
+            this.Button10.Size = new System.Drawing.Size(75, 23);
+            this.Button10.TabIndex = 15;
+            this.Button10.Text = "Input 8";
+            this.Button10.UseVisualStyleBackColor = true;
+            // 
+            // Button12
+            // 
+            this.Button12.Location = new System.Drawing.Point(306, 52);
+            this.Button12.Name = "Button12";
+            this.Button12.Size = new System.Drawing.Size(75, 23);
+            this.Button12.TabIndex = 16;
+            this.Button12.Text = "Output";
+            this.Button12.UseVisualStyleBackColor = true;
+            this.Button12.Click += new System.EventHandler(this.Button1_Click);
+            // 
+            // Button13
+            // 
+            this.Button13.Location = new System.Drawing.Point(306, 80);
+            this.Button13.Name = "Button13";
+            this.Button13.Size = new System.Drawing.Size(75, 23);
+            this.Button13.TabIndex = 17;
+            this.Button13.Text = "Test";
+            this.Button13.UseVisualStyleBackColor = true;
+            this.Button13.Click += new System.EventHandler(this.Button2_Click);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(463, 234);
+            this.Controls.Add(this.Button13);
+            this.Controls.Add(this.Button12);
+            this.Controls.Add(this.Button10);
+            this.Controls.Add(this.Button9);
+            this.Controls.Add(this.Button8);
+            this.Controls.Add(this.Button7);
+            this.Controls.Add(this.Button6);
+            this.Controls.Add(this.Button5);
+            this.Controls.Add(this.Button4);
+            this.Controls.Add(this.Button3);
             this.Controls.Add(this.Button2);
             this.Controls.Add(this.txValue);
             this.Controls.Add(this.Label3);
