@@ -2,6 +2,10 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using S7Communication;
 using Xunit;
@@ -50,10 +54,37 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
-    public void ConnectWithNothingListeningSaysDisConnected()
+    public void StartOpensForm1UntilItCloses()
+    {
+        MethodInfo main = typeof(Form1).Assembly.GetType("S7Communication.My.MyApplication").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+        Thread program = new Thread(() => main.Invoke(null, new object[] { new string[0] }));
+        program.Start();
+        Stopwatch clock = Stopwatch.StartNew();
+        Form1 started = null;
+        while (started == null && clock.ElapsedMilliseconds < 5000)
+            started = Application.OpenForms.OfType<Form1>().FirstOrDefault(f => f != form);
+        Assert.NotNull(started);
+        started.Invoke(new Action(() => Assert.Equal("v 1.1", started.Text)));
+        started.Invoke(new Action(started.Close));
+        Assert.True(program.Join(5000));
+    }
+
+    [Fact]
+    public void ConnectWithNothingListeningOrNoAnswerSaysDisConnected()
     {
         Click("Connect");
         Assert.Equal("v 1.1 DisConnected 127.0.0.1", form.Text);
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 102);
+        silent.Start();
+        try
+        {
+            Click("Connect");
+            Assert.Equal("v 1.1 DisConnected 127.0.0.1", form.Text);
+        }
+        finally
+        {
+            silent.Stop();
+        }
     }
 
     [Fact]
