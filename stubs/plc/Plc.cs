@@ -180,8 +180,10 @@ public class Plc : IDisposable
         }
         Console.WriteLine("{0} {1}{2} {3} bytes: {4}", write ? "write" : "read", name, start, length,
             returnCode == 0xFF ? string.Join(",", bytes) : "return code " + returnCode.ToString("X2"));
-        if (write || returnCode != 0xFF)
-            return new byte[] { returnCode, 0, 0, 0 }.Take(write ? 1 : 4).ToArray();
+        if (write)
+            return new byte[] { returnCode };
+        if (returnCode != 0xFF)
+            return new byte[] { returnCode, 0, 0, 0 };
         byte[] data = new byte[4 + length];
         data[0] = 0xFF;
         data[1] = 4;

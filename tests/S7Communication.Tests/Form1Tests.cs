@@ -62,7 +62,10 @@ public class Form1Tests : IDisposable
         Stopwatch clock = Stopwatch.StartNew();
         Form1 started = null;
         while (started == null && clock.ElapsedMilliseconds < 5000)
+        {
+            Thread.Sleep(100);
             started = Application.OpenForms.OfType<Form1>().FirstOrDefault(f => f != form);
+        }
         Assert.NotNull(started);
         started.Invoke(new Action(() => Assert.Equal("v 1.1", started.Text)));
         started.Invoke(new Action(started.Close));
