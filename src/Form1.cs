@@ -62,6 +62,9 @@ namespace S7Communication
 
         public void ConnectPLC()
         {
+            // A connection that is open already is closed before a new one is tried.
+            if (connected)
+                libnodave.closeSocket(fds.rfd);
             // An unreachable host is reported as disconnected before any socket is opened.
             if (Ping() == false) {
                 connected = false;
@@ -86,10 +89,11 @@ namespace S7Communication
             di.setTimeout(200);
 
             // Zero means success here and after connectPLC. Every failure path leaves connected
-            // false and puts "DisConnected" in the title.
+            // false, closes the socket and puts "DisConnected" in the title.
             res = di.initAdapter();
             if (res != 0)
             {
+                libnodave.closeSocket(fds.rfd);
                 connected = false;
                 this.Text = title + " DisConnected " + txIPAddress.Text;
                 return;
@@ -100,6 +104,7 @@ namespace S7Communication
             res = dc.connectPLC();
             if (res != 0)
             {
+                libnodave.closeSocket(fds.rfd);
                 connected = false;
                 this.Text = title + " DisConnected " + txIPAddress.Text;
                 return;
@@ -208,8 +213,10 @@ namespace S7Communication
                 return;
             byte[] buffer = new byte[11];
             // The buffer is reused. After this call only byte 0 is meaningful, and it is
-            // overwritten by the output read below.
-            dc.readBytes(libnodave.daveInputs, 0, 0, 1, buffer);
+            // overwritten by the output read below. A failed read leaves the display as it was.
+            res = dc.readBytes(libnodave.daveInputs, 0, 0, 1, buffer);
+            if (res != 0)
+                return;
             Int32 input = buffer[0];
             Label1.Text = input.ToString();
             short i = 1;
@@ -235,7 +242,9 @@ namespace S7Communication
             }
             while (!(i > 8));
 
-            dc.readBytes(libnodave.daveOutputs, 0, 0, 1, buffer);
+            res = dc.readBytes(libnodave.daveOutputs, 0, 0, 1, buffer);
+            if (res != 0)
+                return;
             Label3.Text = buffer[0].ToString();
         }
 
@@ -248,10 +257,17 @@ namespace S7Communication
             if (!(connected))
                 return;
             byte[] buffer = new byte[4];
-            // Non-numeric text makes Convert.ToInt32 throw a FormatException, and nothing here
-            // catches it.
-            int start = Convert.ToInt32(txStart.Text);
-            dc.readBytes(libnodave.daveDB, 17, start, 4, buffer);
+            // Text that is no number reads nothing.
+            int start;
+            if (!int.TryParse(txStart.Text, out start))
+                return;
+            // A failed read, such as one of an address the data block lacks, clears the value.
+            res = dc.readBytes(libnodave.daveDB, 17, start, 4, buffer);
+            if (res != 0)
+            {
+                txValue.Text = "";
+                return;
+            }
             // For example, bytes 1, 2, 3, 4 are shown as "1#2#3#4".
             txValue.Text = buffer[0] + "#" + buffer[1] + "#" + buffer[2] + "#" + buffer[3];
         }

@@ -39,6 +39,13 @@ public class libnodave
         }
     }
 
+    /// <summary>Closes the TCP connection that openSocket returned as fd.</summary>
+    public static void closeSocket(int fd)
+    {
+        lock (sockets)
+            sockets[fd].Close();
+    }
+
     public class daveInterface
     {
         internal readonly Socket socket;

@@ -91,7 +91,7 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
-    public void ReadShowsFourBytesOfDB17OnlyWhenConnected()
+    public void ReadShowsFourBytesOfDB17OnlyWhenConnectedAndRead()
     {
         using (new Plc("DB17.200=1,2,3,4"))
         {
@@ -100,6 +100,9 @@ public class Form1Tests : IDisposable
             Click("Connect");
             Click("Read");
             Assert.Equal("1#2#3#4", Control("txValue").Text);
+            Control("txStart").Text = "300";
+            Click("Read");
+            Assert.Equal("", Control("txValue").Text);
         }
     }
 
@@ -119,9 +122,9 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
-    public void TimerShowsInputBitsOnButtonsAndBytesOnLabels()
+    public void TimerShowsInputBitsOnButtonsAndBytesOnLabelsWhileRead()
     {
-        using (new Plc("I0=5", "Q0=7"))
+        using (Plc plc = new Plc("I0=5", "Q0=7"))
         {
             Click("Connect");
             Stopwatch clock = Stopwatch.StartNew();
@@ -130,6 +133,12 @@ public class Form1Tests : IDisposable
             Assert.Equal("5", Control("Label1").Text);
             Assert.Equal("7", Control("Label3").Text);
             Assert.Equal(new[] { Color.SkyBlue, Color.Red, Color.SkyBlue, Color.Red, Color.Red, Color.Red, Color.Red, Color.Red }, InputColors());
+            lock (plc.Memory)
+                plc.Memory.Remove("I");
+            clock.Restart();
+            while (clock.ElapsedMilliseconds < 1500)
+                Application.DoEvents();
+            Assert.Equal("5", Control("Label1").Text);
         }
     }
 
