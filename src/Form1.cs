@@ -120,7 +120,7 @@ namespace S7Communication
             title = this.Text;
         }
 
-        private void Button1_Click(object sender, EventArgs e)
+        private void Button12_Click(object sender, EventArgs e)
         {
             if (!(connected))
                 return;
@@ -141,7 +141,7 @@ namespace S7Communication
             dc.writeBytes(libnodave.daveOutputs, 0, 0, 1, buffer);
         }
 
-        private void Button2_Click(object sender, EventArgs e)
+        private void Button13_Click(object sender, EventArgs e)
         {
             short val;
             short i;
@@ -252,7 +252,7 @@ namespace S7Communication
         {
         }
 
-        private void Button2_Click_1(object sender, EventArgs e)
+        private void Button2_Click(object sender, EventArgs e)
         {
             if (!(connected))
                 return;
@@ -272,7 +272,7 @@ namespace S7Communication
             txValue.Text = buffer[0] + "#" + buffer[1] + "#" + buffer[2] + "#" + buffer[3];
         }
 
-        private void Button1_Click_1(object sender, EventArgs e)
+        private void Button1_Click(object sender, EventArgs e)
         {
             ConnectPLC();
         }
@@ -343,7 +343,7 @@ namespace S7Communication
             this.Button1.TabIndex = 2;
             this.Button1.Text = "Connect";
             this.Button1.UseVisualStyleBackColor = true;
-            this.Button1.Click += new System.EventHandler(this.Button1_Click_1);
+            this.Button1.Click += new System.EventHandler(this.Button1_Click);
             // 
             // txStart
             // 
@@ -386,7 +386,7 @@ namespace S7Communication
             this.Button2.TabIndex = 7;
             this.Button2.Text = "Read";
             this.Button2.UseVisualStyleBackColor = true;
-            this.Button2.Click += new System.EventHandler(this.Button2_Click_1);
+            this.Button2.Click += new System.EventHandler(this.Button2_Click);
             // 
             // Timer1
             // 
@@ -474,7 +474,7 @@ namespace S7Communication
             this.Button12.TabIndex = 16;
             this.Button12.Text = "Output";
             this.Button12.UseVisualStyleBackColor = true;
-            this.Button12.Click += new System.EventHandler(this.Button1_Click);
+            this.Button12.Click += new System.EventHandler(this.Button12_Click);
             // 
             // Button13
             // 
@@ -484,7 +484,7 @@ namespace S7Communication
             this.Button13.TabIndex = 17;
             this.Button13.Text = "Test";
             this.Button13.UseVisualStyleBackColor = true;
-            this.Button13.Click += new System.EventHandler(this.Button2_Click);
+            this.Button13.Click += new System.EventHandler(this.Button13_Click);
             // 
             // Form1
             // 
