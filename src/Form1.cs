@@ -176,32 +176,18 @@ namespace S7Communication
         /// </summary>
         public System.Windows.Forms.Button getButton(string input)
         {
-            System.Windows.Forms.Button buff = default(System.Windows.Forms.Button);
-            var _with1 = this;
-            System.Collections.IEnumerator enumerator = default(System.Collections.IEnumerator);
-            try
+            System.Windows.Forms.Button buff = null;
+            foreach (System.Windows.Forms.Control x in this.Controls)
             {
-                enumerator = _with1.Controls.GetEnumerator();
-                while (enumerator.MoveNext())
+                if ((x is System.Windows.Forms.Button))
                 {
-                    var x = enumerator.Current;
-                    if ((x is System.Windows.Forms.Button))
+                    System.Windows.Forms.Button btn = (System.Windows.Forms.Button)x;
+                    // The comparison is case-sensitive. If several buttons match, the last one
+                    // wins; if none match, null is returned.
+                    if (btn.Text == "Input " + input)
                     {
-                        System.Windows.Forms.Button btn = (System.Windows.Forms.Button)x;
-                        // The comparison is case-sensitive. If several buttons match, the last one
-                        // wins; if none match, null is returned.
-                        if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(btn.Text, "Input " + input, false) == 0)
-                        {
-                            buff = btn;
-                        }
+                        buff = btn;
                     }
-                }
-            }
-            finally
-            {
-                if (enumerator is IDisposable)
-                {
-                    (enumerator as IDisposable).Dispose();
                 }
             }
             return buff;
