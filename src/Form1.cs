@@ -52,7 +52,7 @@ namespace S7Communication
                 return My.MyProject.Computer.Network.Ping(txIPAddress.Text,1000);
                 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 
                 return false;
@@ -154,7 +154,7 @@ namespace S7Communication
 
                     // Each pass tests one bit, i = 1..8 giving masks 1, 2, 4 … 128. With val = 3,
                     // Input 1 and Input 2 turn SkyBlue and Input 3..8 turn Red.
-                    double nilai = val & (long)Math.Round(Math.Pow(2, (i - 1)));
+                    long nilai = val & (long)Math.Round(Math.Pow(2, (i - 1)));
                     if ((nilai == 0))
                     {
                         getButton(i.ToString()).BackColor = System.Drawing.Color.Red;
@@ -163,7 +163,7 @@ namespace S7Communication
                     {
                         getButton(i.ToString()).BackColor = System.Drawing.Color.SkyBlue;
                     }
-                    i = ((short)(i + 1));
+                    i++;
                 }
 
             }
@@ -213,7 +213,7 @@ namespace S7Communication
 
                     // Input byte 0 is shown bit by bit on the buttons titled "Input 1".."Input 8".
                     // For example, input = 5 turns Input 1 and Input 3 SkyBlue and the rest Red.
-                    double nilai = input & (long)Math.Round(Math.Pow(2, (i - 1)));
+                    long nilai = input & (long)Math.Round(Math.Pow(2, (i - 1)));
                     if ((nilai == 0))
                     {
                         getButton(i.ToString()).BackColor = System.Drawing.Color.Red;
@@ -222,7 +222,7 @@ namespace S7Communication
                     {
                         getButton(i.ToString()).BackColor = System.Drawing.Color.SkyBlue;
                     }
-                    i = ((short)(i + 1));
+                    i++;
                 }
 
             }
